@@ -52,7 +52,7 @@ public class JobTests
         var logic = Scene.Start(1);
         var horses = logic.levelsContainer.transform.GetChild(0).GetChild(1).Cast<Transform>().ToArray();
         var controllers = horses.Select(h => h.GetComponent<RCCCarControllerV2>()).ToArray();
-        for (int h = 0; h < 2; h++)
+        for (int h = 0; h < logic.animalCount; h++)
         {
             logic.switchToHorseMode();
             Scene.DriveIn(logic);
