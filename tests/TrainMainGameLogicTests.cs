@@ -2,9 +2,9 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// One test for each job, played through TrainMainGameLogic on the example's scene.
+/// Plays TrainMainGameLogic on the example's scene as the engine, buttons and triggers would.
 /// </summary>
-public class JobTests
+public class TrainMainGameLogicTests
 {
     [Fact]
     public void StartActivatesTheChosenLevel()
